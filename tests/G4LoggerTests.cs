@@ -30,12 +30,18 @@ namespace G4.Tests
             }
         }
 
+        /// <summary>
+        /// One test, as the first call that succeeds builds the factory that every later call shares.
+        /// </summary>
         [Fact]
-        public void NewLoggerWritesFilteredEntriesToLogFile()
+        public void NewLoggerReturnsNullOnMalformedSettingsThenWritesFilteredEntriesFromOneFactory()
         {
+            InNewCurrentDirectory("{ \"Logging\": ", _ => Assert.Null(G4Utilities.NewLogger<G4LoggerTests>()));
+
             InNewCurrentDirectory("""{ "Logging": { "LogLevel": { "Default": "Warning" } } }""", directory =>
             {
                 var logger = G4Utilities.NewLogger<G4LoggerTests>();
+                Assert.Same(logger, G4Utilities.NewLogger<G4LoggerTests>());
                 logger.LogInformation("hidden entry");
                 logger.LogWarning("disk at {Percent}%", 91);
 
@@ -43,12 +49,6 @@ namespace G4.Tests
                 Assert.Contains($"Warning {typeof(G4LoggerTests).FullName}: disk at 91%", log);
                 Assert.DoesNotContain("hidden entry", log);
             });
-        }
-
-        [Fact]
-        public void NewLoggerReturnsNullOnMalformedSettings()
-        {
-            InNewCurrentDirectory("{ \"Logging\": ", _ => Assert.Null(G4Utilities.NewLogger<G4LoggerTests>()));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Net;
 using System.Net.Sockets;
 using System.Collections.Generic;
@@ -16,11 +17,15 @@ using G4.Abstraction.Logging;
 namespace G4.Extensions
 {
     /// <summary>
-    /// Stateless helpers shared across the framework; each call builds its own objects, so nothing
-    /// is cached between calls.
+    /// Helpers shared across the framework; each call builds its own objects, but for the logger
+    /// factory that NewLogger builds once and shares.
     /// </summary>
     public static class G4Utilities
     {
+        // One factory serves every logger, so its settings file watcher and providers are made once.
+        private static readonly Lock s_loggerLock = new();
+        private static ILoggerFactory s_loggerFactory;
+
         public static void CopyDirectory(string sourceDirectory, string targetDirectory)
         {
             var source = new DirectoryInfo(sourceDirectory);
@@ -146,12 +151,19 @@ namespace G4.Extensions
 
         /// <summary>
         /// Returns null if configuration or logger setup throws, so callers must handle a null
-        /// logger.
+        /// logger. The first call that succeeds reads the settings; later changes to the file reload
+        /// the levels.
         /// </summary>
         public static ILogger NewLogger(Type type)
         {
             try
             {
+                using var loggerScope = s_loggerLock.EnterScope();
+                if (s_loggerFactory is not null)
+                {
+                    return s_loggerFactory.CreateLogger(type);
+                }
+
                 var configuration = new ConfigurationBuilder()
                     .SetBasePath(Environment.CurrentDirectory)
                     .AddJsonFile("appsettings.json", optional: true, reloadOnChange: true)
@@ -181,6 +193,7 @@ namespace G4.Extensions
                     }
                 });
 
+                s_loggerFactory = loggerFactory;
                 return loggerFactory?.CreateLogger(type);
             }
             catch
