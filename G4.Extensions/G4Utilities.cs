@@ -52,8 +52,8 @@ namespace G4.Extensions
             {
                 // This returns the existing folder if it is already there, so the recursion also
                 // works when merging.
-                var subDirectoryPath = targetDirectory.CreateSubdirectory(subDirectory.Name);
-                CopyDirectory(subDirectory, subDirectoryPath);
+                var targetSubDirectory = targetDirectory.CreateSubdirectory(subDirectory.Name);
+                CopyDirectory(subDirectory, targetSubDirectory);
             }
         }
 
@@ -182,19 +182,19 @@ namespace G4.Extensions
                     builder.AddConfiguration(configuration.GetSection("Logging"));
                     builder.AddG4Logger();
 
-                    if (addConsole is true && builder is not null)
+                    if (addConsole)
                     {
                         builder.AddConsole();
                     }
 
-                    if (addDebug is true && builder is not null)
+                    if (addDebug)
                     {
                         builder.AddDebug();
                     }
                 });
 
                 s_loggerFactory = loggerFactory;
-                return loggerFactory?.CreateLogger(type);
+                return loggerFactory.CreateLogger(type);
             }
             catch
             {
@@ -218,8 +218,7 @@ namespace G4.Extensions
 
             for (int i = 0; i < length; i++)
             {
-                var stringChar = alphanumericChars[random.Next(alphanumericChars.Length)];
-                code.Append(stringChar);
+                code.Append(alphanumericChars[random.Next(alphanumericChars.Length)]);
             }
 
             return code.ToString();
